@@ -20,8 +20,8 @@ namespace QuataRel.GasMileage.Tests
     // then drives the app as the phone would: through PhoneHost's start and the stand-in's phone side.
     public abstract class PhoneTest
     {
-        protected App App;
-        protected MainPage Page;
+        protected App App { get; private set; }
+        protected MainPage Page { get; private set; }
 
         protected PhoneTest()
         {
