@@ -80,12 +80,17 @@ namespace ExportService
         {
             var message = new MailMessage("export@localhost", emailAddress, "Gas Mileage log", data);
             message.BodyTransferEncoding = TransferEncoding.SevenBit;
+            // The message is written aside first and moved in whole, so that the outbox never shows a half-written one.
+            var sending = Directory.CreateDirectory(Path.Combine(_outbox, ".sending", Guid.NewGuid().ToString()));
             using (var smtp = new SmtpClient())
             {
                 smtp.DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory;
-                smtp.PickupDirectoryLocation = Path.GetFullPath(_outbox);
+                smtp.PickupDirectoryLocation = sending.FullName;
                 smtp.Send(message);
             }
+            foreach (var file in sending.GetFiles())
+                file.MoveTo(Path.Combine(_outbox, file.Name));
+            sending.Delete();
             Console.WriteLine("Emailed the log to " + emailAddress + " in " + _outbox);
         }
 
