@@ -14,15 +14,19 @@ namespace QuataRel.GasMileage.Tests
         {
             var outbox = Path.Combine(Path.GetTempPath(), "gas-mileage-outbox-" + Guid.NewGuid());
             var server = new ExportServer(outbox);
+            Start();
+            AddEntry(new DateTime(2026, 11, 1), 300, 10, 30);
+            AddEntry(new DateTime(2026, 12, 1), 320, 11, 33);
+            Pivot.SelectedIndex = 2;
+            ((EmailViewModel) Page.DataContext).EmailAddress = "driver@example.com";
+
+            // With the export service down the send fails, and the page stays on email.
+            Tap("send email");
+            Assert.Equal(2, Pivot.SelectedIndex);
+
             server.Start();
             try
             {
-                Start();
-                AddEntry(new DateTime(2026, 11, 1), 300, 10, 30);
-                AddEntry(new DateTime(2026, 12, 1), 320, 11, 33);
-
-                Pivot.SelectedIndex = 2;
-                ((EmailViewModel) Page.DataContext).EmailAddress = "driver@example.com";
                 Tap("send email");
 
                 Assert.Equal(1, Pivot.SelectedIndex);

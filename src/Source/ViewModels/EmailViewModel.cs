@@ -19,7 +19,7 @@ namespace QuataRel.GasMileage.ViewModels
             var client = new ExportServiceClient();
             try
             {
-                client.EmailDataAsync("EXPORT_SERVICE_KEY", EmailAddress, GetData());
+                client.EmailDataAsync("EXPORT_SERVICE_KEY", EmailAddress, GetData()).Wait();
                 return true;
             }
             catch
