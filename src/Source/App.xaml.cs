@@ -30,7 +30,7 @@ namespace QuataRel.GasMileage
         public string CurrentVehicleDataFile { get; private set; }
         public string CurrentVehicleName
         {
-            get { return CurrentVehicleDataFile == "data.txt" ? "Primary vehicle" : "Secondary vehicle"; }
+            get { return CurrentVehicleDataFile == IsolatedStorageGateway.Vehicle1StorageFile ? "Primary vehicle" : "Secondary vehicle"; }
         }
 
         public bool IsTrial
@@ -45,7 +45,7 @@ namespace QuataRel.GasMileage
         public App()
         {
             UnhandledException += Application_UnhandledException;
-            CurrentVehicleDataFile = "data.txt";
+            CurrentVehicleDataFile = IsolatedStorageGateway.Vehicle1StorageFile;
 
             InitializeComponent();
             InitializePhoneApplication();

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using QuataRel.GasMileage.Models;
+using QuataRel.GasMileage.Persistence;
 using QuataRel.GasMileage.ViewModels;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
@@ -212,7 +213,9 @@ namespace QuataRel.GasMileage.Views
                 return;
             }
 
-            var newVehicleStoreFile = app.CurrentVehicleDataFile == "data.txt" ? "data_2.txt" : "data.txt";
+            var newVehicleStoreFile = app.CurrentVehicleDataFile == IsolatedStorageGateway.Vehicle1StorageFile
+                ? IsolatedStorageGateway.Vehicle2StorageFile
+                : IsolatedStorageGateway.Vehicle1StorageFile;
             app.SetCurrentVehicle(newVehicleStoreFile);
             InitializeListViewModel();
             SetVehicleName();
