@@ -47,8 +47,7 @@ namespace QuataRel.GasMileage.ViewModels
             {
                 serializer.Serialize(writer, CurrentApp.UserNotebook);
                 var xml = writer.ToString();
-                var encoded = xml.Replace("utf-16", "utf-8");
-                return encoded;
+                return xml.Replace("utf-16", "utf-8");
             }
         }
     }

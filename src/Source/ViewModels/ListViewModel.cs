@@ -15,7 +15,7 @@ namespace QuataRel.GasMileage.ViewModels
 
         public void Load()
         {
-            var entries = from NotebookEntry x in CurrentApp.UserNotebook
+            var entries = from x in CurrentApp.UserNotebook
                           orderby x.Date descending
                           select x;
 
